@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace MangoPhoneHelper
+{
+    public partial class SplashScreen : UserControl
+    {
+        public SplashScreen()
+        {
+            InitializeComponent();
+        }
+    }
+}

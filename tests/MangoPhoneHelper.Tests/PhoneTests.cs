@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Threading;
+using Microsoft.Devices.Sensors;
+using Microsoft.Phone;
+using Microsoft.Phone.Info;
+using Microsoft.Phone.Net.NetworkInformation;
+using Xunit;
+
+namespace MangoPhoneHelper.Tests
+{
+    // Each test starts the app and goes the user's way: lines in, the screen and what opened out.
+    public class PhoneTests
+    {
+        public PhoneTests()
+        {
+            DeviceStatus.DeviceManufacturer = "Nokia";
+            DeviceStatus.DeviceTotalMemory = 512L << 20;
+            DeviceStatus.IsKeyboardPresent = true;
+            DeviceStatus.PowerSource = PowerSource.Battery;
+            DeviceStatus.IsKeyboardDeployed = false;
+            Gyroscope.IsSupported = true;
+            DeviceNetworkInformation.CellularMobileOperator = "中国移动";
+            Emulator.Start();
+        }
+
+        static string Run(string answers, params string[] lines)
+        {
+            var output = new StringWriter();
+            Console.SetOut(output);
+            Console.SetIn(new StringReader(answers));
+            foreach (var line in lines) Emulator.Do(line);
+            return output + Emulator.Screen();
+        }
+
+        [Fact]
+        public void StartShowsTheSplashThenTheDeviceFacts()
+        {
+            var screen = Emulator.Screen();
+            Assert.StartsWith("芒果管家\n", screen);
+            foreach (var fact in new[] { "deviceManufacturerTextBlock: Nokia", "deviceTotalMemoryTextBlock: 512MB",
+                "isKeyboardPresentTextBlock: 是", "tbIsAvbKeyboard: 不可用",
+                "powerSourceTextBlock: 电池电源", "tbResolution: 480x800", "tbGyroscope: 支持",
+                "tbPlatform: " + Environment.OSVersion.Platform, "tbCellularMobileOperator: 中国移动", "tbIsWiFiEnabled: 禁用" })
+                Assert.Contains(fact, screen);
+            for (var i = 0; i < 50 && Emulator.Screen().StartsWith("芒果管家"); i++) Thread.Sleep(100);
+            Assert.StartsWith("deviceManufacturerTextBlock", Emulator.Screen());
+        }
+
+        [Fact]
+        public void PowerAndKeyboardChangesUpdateThePage()
+        {
+            var screen = Run("", "power", "keyboard");
+            Assert.Contains("powerSourceTextBlock: 外接电源", screen);
+            Assert.Contains("isKeyboardDeployedTextBlock: 是", screen);
+            Assert.Contains("tbIsAvbKeyboard: 可用", screen);
+        }
+
+        [Fact]
+        public void UptimeAndUnicodeHelpers()
+        {
+            Assert.Equal("1时1分1秒", MainPage.formatLongToTimeStr(3661000));
+            Assert.Equal("0时0分59秒", MainPage.formatLongToTimeStr(59999));
+            Assert.Equal("&#33426;a&#26524;", MainPage.Unicode2HTML("芒a果", true));
+        }
+    }
+}
