@@ -63,5 +63,47 @@ namespace MangoPhoneHelper.Tests
             Assert.Equal("0时0分59秒", MainPage.formatLongToTimeStr(59999));
             Assert.Equal("&#33426;a&#26524;", MainPage.Unicode2HTML("芒a果", true));
         }
+
+        [Theory]
+        [InlineData("短信", "", "SmsComposeTask Body=")]
+        [InlineData("电话", "张三 13800000000\n", "PhoneCallTask PhoneNumber=13800000000 DisplayName=张三")]
+        [InlineData("邮件", "ok\n", "EmailComposeTask To= Cc= Subject= Body=")]
+        [InlineData("浏览器", "", "WebBrowserTask Uri=http://msdn.microsoft.com/")]
+        [InlineData("WiFi", "", "ConnectionSettingsType=WiFi")]
+        [InlineData("蓝牙", "", "ConnectionSettingsType=Bluetooth")]
+        [InlineData("飞行模式", "", "ConnectionSettingsType=AirplaneMode")]
+        [InlineData("手机网络", "", "ConnectionSettingsType=Cellular")]
+        [InlineData("音乐", "", "ContentType=Music")]
+        [InlineData("应用", "", "ContentType=Applications")]
+        [InlineData("评价", "", "MarketplaceReviewTask")]
+        [InlineData("推荐给好友", "", "SmsComposeTask Body=试试这款新应用")]
+        public void ToolsOpenWhatTheyName(string tap, string answers, string opened) => Assert.Contains(opened, Run(answers, tap));
+
+        [Theory]
+        [InlineData("邮件")]
+        [InlineData("邮件分享")]
+        [InlineData("电话")]
+        public void CancelledQuestionsOpenNothing(string tap) => Assert.DoesNotContain("[打开]", Run("\n", tap));
+
+        [Fact]
+        public void SharingSendsThePhoneFacts()
+        {
+            var mail = Run("ok\n", "邮件分享");
+            var sms = Run("", "短信分享");
+            Assert.Contains("Subject=我的手机信息 Body=硬件信息", mail);
+            Assert.Contains("SmsComposeTask Body=硬件信息", sms);
+            Assert.All(new[] { mail, sms }, shared => Assert.Contains("运营商 : 中国移动", shared));
+        }
+
+        [Fact]
+        public void PinningTwiceMakesOneTileAndTurnsSmsBlack()
+        {
+            var screen = Run("", "固定到开始屏幕", "固定到开始屏幕");
+            Assert.Equal(2, screen.Split("[磁贴 /MainPage.xaml] StandardTileData Title=芒果管理").Length);
+            Assert.Contains("SMS: 短信 [#FF000000]", screen);
+        }
+
+        [Fact]
+        public void KeyOnSmsShowsItsPicture() => Assert.Contains("SMS: 短信 [/images/sms.png]", Run("", "KeyDown 短信"));
     }
 }
