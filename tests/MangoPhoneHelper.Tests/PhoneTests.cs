@@ -105,5 +105,24 @@ namespace MangoPhoneHelper.Tests
 
         [Fact]
         public void KeyOnSmsShowsItsPicture() => Assert.Contains("SMS: 短信 [/images/sms.png]", Run("", "KeyDown 短信"));
+
+        [Theory]
+        [InlineData("关于我们")]
+        [InlineData("芒果设置")]
+        [InlineData("联系我们")]
+        public void AppBarPagesOpenAndBackReturns(string item)
+        {
+            Assert.EndsWith("\n" + item + "\n> ", "\n" + Run("", item));
+            Assert.Contains("SMS: 短信", Run("", "back"));
+        }
+
+        [Fact]
+        public void BackOnMainPageAsksBeforeQuitting()
+        {
+            Assert.Contains("[提示] 确定退出吗? (ok/cancel)", Run("\n", "back"));
+            Assert.False(Emulator.Quit);
+            Run("ok\n", "back");
+            Assert.True(Emulator.Quit);
+        }
     }
 }

@@ -1,0 +1,12 @@
+using Microsoft.Phone.Controls;
+
+namespace MangoPhoneHelper
+{
+    public partial class Aboutus : PhoneApplicationPage
+    {
+        public Aboutus()
+        {
+            InitializeComponent();
+        }
+    }
+}
