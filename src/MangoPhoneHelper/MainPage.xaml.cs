@@ -25,7 +25,7 @@ namespace MangoPhoneHelper
 {
     public partial class MainPage : PhoneApplicationPage
     {
-        BackgroundWorker backroungWorker;
+        BackgroundWorker backgroundWorker;
         Popup myPopup;
 
         PhoneNumberChooserTask phoneNumberChooserTask;
@@ -41,7 +41,7 @@ namespace MangoPhoneHelper
                 Child = new SplashScreen()
             };
 
-            backroungWorker = new BackgroundWorker();
+            backgroundWorker = new BackgroundWorker();
             RunBackgroundWorker();
 
 
@@ -61,13 +61,13 @@ namespace MangoPhoneHelper
         private void RunBackgroundWorker()
         {
 
-            backroungWorker.DoWork += (s, args) =>
+            backgroundWorker.DoWork += (s, args) =>
             {
                 Thread.Sleep(2000);
             };
 
 
-            backroungWorker.RunWorkerCompleted += (s, args) =>
+            backgroundWorker.RunWorkerCompleted += (s, args) =>
             {
 
                 Dispatcher.BeginInvoke(() =>
@@ -78,7 +78,7 @@ namespace MangoPhoneHelper
             };
 
 
-            backroungWorker.RunWorkerAsync();
+            backgroundWorker.RunWorkerAsync();
         }
 
 
