@@ -128,11 +128,10 @@ namespace MangoPhoneHelper
         {
             int hour = 0;
             int minute = 0;
-            int second = 0;
             var temp = l / 1000;
             if (temp >= 60)
             {
-                minute = (int)temp / 60;
+                minute = temp / 60;
                 temp %= 60;
             }
             if (minute >= 60)
