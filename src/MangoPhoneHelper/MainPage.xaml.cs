@@ -243,8 +243,7 @@ namespace MangoPhoneHelper
 
             if (result == MessageBoxResult.OK)
             {
-                EmailComposeTask emailComposeTask;
-                emailComposeTask = new EmailComposeTask();
+                EmailComposeTask emailComposeTask = new EmailComposeTask();
 
 
                 emailComposeTask.Show();
@@ -264,34 +263,30 @@ namespace MangoPhoneHelper
         }
         private void WIFI_Click(object sender, RoutedEventArgs e)
         {
-            ConnectionSettingsTask ConnectionSettingsTask;
-            ConnectionSettingsTask = new ConnectionSettingsTask();
-            ConnectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.WiFi;
-            ConnectionSettingsTask.Show();
+            ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
+            connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.WiFi;
+            connectionSettingsTask.Show();
         }
 
         private void Bluetooth_Click(object sender, RoutedEventArgs e)
         {
-            ConnectionSettingsTask ConnectionSettingsTask;
-            ConnectionSettingsTask = new ConnectionSettingsTask();
-            ConnectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.Bluetooth;
-            ConnectionSettingsTask.Show();
+            ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
+            connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.Bluetooth;
+            connectionSettingsTask.Show();
         }
 
         private void Airplane_Click(object sender, RoutedEventArgs e)
         {
-            ConnectionSettingsTask ConnectionSettingsTask;
-            ConnectionSettingsTask = new ConnectionSettingsTask();
-            ConnectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.AirplaneMode;
-            ConnectionSettingsTask.Show();
+            ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
+            connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.AirplaneMode;
+            connectionSettingsTask.Show();
         }
 
         private void Cellular_Click(object sender, RoutedEventArgs e)
         {
-            ConnectionSettingsTask ConnectionSettingsTask;
-            ConnectionSettingsTask = new ConnectionSettingsTask();
-            ConnectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.Cellular;
-            ConnectionSettingsTask.Show();
+            ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
+            connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.Cellular;
+            connectionSettingsTask.Show();
         }
 
         public static string Unicode2HTML(string HTML, bool isHtml)
@@ -402,8 +397,7 @@ namespace MangoPhoneHelper
             if (result == MessageBoxResult.OK)
             {
 
-                EmailComposeTask emailComposeTask;
-                emailComposeTask = new EmailComposeTask();
+                EmailComposeTask emailComposeTask = new EmailComposeTask();
                 emailComposeTask.Subject = "我的手机信息";
                 emailComposeTask.Body = GetInfoBody();
                 emailComposeTask.To = "";
